@@ -1,0 +1,4 @@
+public class Advertisement : Element
+{
+	public ProductGroup LastSelectedProductGroup { get; set; }
+}

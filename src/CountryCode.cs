@@ -1,0 +1,7 @@
+public enum CountryCode
+{
+	GB,
+	IE,
+	AT,
+	CH
+}

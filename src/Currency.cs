@@ -1,0 +1,7 @@
+public enum Currency
+{
+	MONEY,
+	GARDEREN_POINTS,
+	HAPPINESS,
+	COINS
+}

@@ -1,0 +1,5 @@
+public enum EffectTag
+{
+	NEW_CONTENT_ITEM,
+	BOOSTER_2
+}

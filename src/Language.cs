@@ -1,0 +1,10 @@
+public enum Language
+{
+	DE,
+	EN,
+	CH,
+	IT_CH,
+	FR_CH,
+	EL,
+	RO
+}

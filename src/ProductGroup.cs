@@ -1,0 +1,7 @@
+public enum ProductGroup
+{
+	BACKERY,
+	FRUITS,
+	DRINKS,
+	CAMPAIGN
+}

@@ -1,0 +1,4 @@
+public enum SlideShowTag
+{
+	BARCODE_SCANNER
+}

@@ -1,0 +1,4 @@
+public enum SoundTag
+{
+	FX_MINIGAME_END_COLLECT
+}

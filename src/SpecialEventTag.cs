@@ -1,0 +1,4 @@
+public enum SpecialEventTag
+{
+	TREASURE_HUNT
+}

@@ -1,0 +1,6 @@
+public enum TreasureTag
+{
+	BRONZE,
+	SILVER,
+	GOLD
+}
