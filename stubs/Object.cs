@@ -64,7 +64,7 @@ namespace UnityEngine
 			foreach (var pair in map.Where(p => p.Key is Component).ToList())
 				for (Type t = pair.Key.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if ((field.Attributes & FieldAttributes.NotSerialized) == 0 && !typeof(Delegate).IsAssignableFrom(field.FieldType))
+						if (!field.IsDefined(typeof(NonSerializedAttribute)) && !typeof(Delegate).IsAssignableFrom(field.FieldType))
 							field.SetValue(pair.Value, CopyValue(field.GetValue(pair.Key), map));
 			foreach (MonoBehaviour behaviour in map.Values.OfType<MonoBehaviour>().ToList()) behaviour.Message("Awake");
 			return copy;
