@@ -60,7 +60,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> s_Scene = new List<GameObject>();
 
-		public static int Frame { get; private set; }
+		internal static int Frame { get; private set; }
 
 		// Each frame: Start once on new active behaviours, Update, coroutines and Invoke calls, then time advances.
 		public static void Tick(int frames = 1)
