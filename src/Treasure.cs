@@ -10,8 +10,6 @@ public class Treasure : MonoBehaviour, IPointerClickHandler
 
 	public Vector3 Position { get; private set; }
 
-	public bool IsDiscovered { get; private set; }
-
 	public bool IsActive
 	{
 		get { return gameObject.activeSelf; }
@@ -37,7 +35,6 @@ public class Treasure : MonoBehaviour, IPointerClickHandler
 
 	public void OnDiscovered(Element element)
 	{
-		IsDiscovered = true;
 		Debug.Log(name + " discovered under " + element.name);
 	}
 }
