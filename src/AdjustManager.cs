@@ -103,7 +103,8 @@ public class AdJustManager : Singleton<AdJustManager>
 	{
 		if (!this.Started)
 		{
-			this.ActivateAdjust();
+			Enabled = isEnabled;
+			if (isEnabled) this.ActivateAdjust();
 			return;
 		}
 

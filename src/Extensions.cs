@@ -38,6 +38,7 @@ public static class Extensions
 
 	public static T GetOrAddComponent<T>(this GameObject gameObject) where T : Component
 	{
-		return gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+		T component = gameObject.GetComponent<T>();
+		return component != null ? component : gameObject.AddComponent<T>();
 	}
 }

@@ -89,7 +89,7 @@ public class SnappingScrollbar : MonoBehaviour, IBeginDragHandler, IDragHandler,
 		if (ElementCountVertical <= 0 && ElementCountHorizontal <= 0) return; // Nothing to update
 
 		SnapPositions = new Vector2[ElementCountHorizontal, ElementCountVertical]; // This generates the snap positions for all layers
-		Vector2 distance = new Vector2(1f / (ElementCountHorizontal - 1), 1f / (ElementCountVertical - 1)); // This converts the number of elements into a space between elements
+		Vector2 distance = new Vector2(1f / Mathf.Max(1, ElementCountHorizontal - 1), 1f / Mathf.Max(1, ElementCountVertical - 1)); // This converts the number of elements into a space between elements
 		for (int i = 0; i < ElementCountVertical; i++)
 		{
 			for (int j = 0; j < ElementCountHorizontal ; j++)
@@ -120,8 +120,8 @@ public class SnappingScrollbar : MonoBehaviour, IBeginDragHandler, IDragHandler,
 
         SnapPositions = new Vector2[ElementCountHorizontal, ElementCountVertical]; // This generates the snap positions for all layers
 
-		float horizonzalDistance = 1f / (ElementCountHorizontal - 1);
-		float verticalDistance = 1f / (ElementCountVertical - 1);
+		float horizonzalDistance = 1f / Mathf.Max(1, ElementCountHorizontal - 1);
+		float verticalDistance = 1f / Mathf.Max(1, ElementCountVertical - 1);
 
 		for (int i = 0; i < ElementCountVertical; i++)
 		{

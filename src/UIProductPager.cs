@@ -165,7 +165,7 @@ public class UIProductPager : UIComponent
 
     public void UpdateCountryButton(CountryCode country)
     {
-        var sprite = Singleton<SpriteLoader>.GetInstance().TryGetSprite("Textures/UI/Flags/ui_flag_lukas");
+        var sprite = Singleton<SpriteLoader>.GetInstance().TryGetSprite("Textures/UI/Flags/ui_flag_" + country.ToString().ToLower());
         m_CountryButton.GetComponent<Image>().sprite = sprite;
     }
 

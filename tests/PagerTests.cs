@@ -57,6 +57,9 @@ public class PagerTests : SceneTest
 		Assert.Equal(new[] { 2, 1, -1 }, m_OwnerClicks);
 		Assert.Equal("ui_slideshow_barcode_scanner", DialogManager.GetInstance().GetComponentInChildren<Image>().sprite.name);
 		Assert.Equal(1, bonusClicks);
+
+		pager.UpdateCountryButton(CountryCode.AT);
+		Assert.Equal("ui_flag_at", pager.GetComponentsInChildren<Button>().First(b => b.name == "Country_Button").GetComponent<Image>().sprite.name);
 	}
 
 	[Fact]

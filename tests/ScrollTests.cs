@@ -38,6 +38,10 @@ public class ScrollTests : SceneTest
 		view.SetColumn(2);
 		Engine.Tick(60);
 		Assert.Equal(2f / 3f, view.ScrollRect.horizontalNormalizedPosition, 3);
+		Assert.Equal(0f, view.ScrollRect.verticalNormalizedPosition);
+
+		view.UpdatePositionsGlobal();
+		Assert.Equal(0f, view.SnapPositions[1, 0].y);
 
 		view.SetColumn(9);
 		Assert.Equal(3, view.TargetIndexX);

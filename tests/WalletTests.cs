@@ -61,6 +61,10 @@ public class WalletTests : SceneTest
 		Console.SetOut(log);
 		AdJustManager manager = AdJustManager.GetInstance();
 
+		manager.EnableAdjust(false);
+		Engine.Tick();
+		Assert.False(manager.Started || manager.Enabled);
+
 		manager.EnableAdjust(true);
 		Assert.False(manager.Started);
 		Engine.Tick();
