@@ -15,10 +15,6 @@ public class AdJustManager : Singleton<AdJustManager>
 
 	public const string APP_TOKEN_INT = "YOUR_ADJUST_APP_TOKEN_INT";
 
-	public AdJustManager()
-	{
-	}
-
 	public bool Started { get; private set; }
 
 	[SerializeField]
@@ -31,7 +27,7 @@ public class AdJustManager : Singleton<AdJustManager>
 	//
 	// Properties
 	//
-	private bool m_IsInitialized
+	private bool IsInitialized
 	{
 		get
 		{
@@ -88,7 +84,7 @@ public class AdJustManager : Singleton<AdJustManager>
 
 	private IEnumerator StartAdjustRoutine()
 	{
-		if (!this.m_IsInitialized)
+		if (!this.IsInitialized)
 		{
 			this.InitAdJust();
 		}
@@ -117,18 +113,15 @@ public class AdJustManager : Singleton<AdJustManager>
 
 	private static AdjustConfig GenerateAdjustConfig(AdjustEnvironment adjustEnvironment, AdjustLogLevel adjustLogLevel, bool useEventBuffering = false, bool sendInBackground = false, bool launchDeferredDeepLink = false)
 	{
-		string text = string.Empty;
-		text = APP_TOKEN_EN_GB;
-
-		AdjustConfig adjustConfig = new AdjustConfig(text, adjustEnvironment);
-		adjustConfig.setEventBufferingEnabled(new bool?(useEventBuffering));
-		adjustConfig.setLogLevel(new AdjustLogLevel?(adjustLogLevel));
+		AdjustConfig adjustConfig = new AdjustConfig(APP_TOKEN_EN_GB, adjustEnvironment);
+		adjustConfig.setEventBufferingEnabled(useEventBuffering);
+		adjustConfig.setLogLevel(adjustLogLevel);
 		adjustConfig.setLogDelegate(delegate(string msg)
 		{
 			UnityEngine.Debug.Log(msg);
 		});
-		adjustConfig.setSendInBackground(new bool?(sendInBackground));
-		adjustConfig.setLaunchDeferredDeeplink(new bool?(launchDeferredDeepLink));
+		adjustConfig.setSendInBackground(sendInBackground);
+		adjustConfig.setLaunchDeferredDeeplink(launchDeferredDeepLink);
 
 		return adjustConfig;
 	}

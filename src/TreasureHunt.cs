@@ -19,10 +19,6 @@ public class TreasureHunt : SpecialEvent
 
 	private readonly List<TreasureTag> m_History = new List<TreasureTag>();
 
-	public TreasureHunt()
-	{
-	}
-
 	public override SpecialEventTag GetTag()
 	{
 		return SpecialEventTag.TREASURE_HUNT;
