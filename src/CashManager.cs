@@ -50,7 +50,7 @@ public class CashManager
 
 	public static int GetExchangeValue(Currency from, Currency to, int value)
 	{
-		return (int)(CashManager.GetExchangeRate(from, to) * (float)value);
+		return (int)(CashManager.GetExchangeRate(from, to) * value);
 	}
 
 	// (Private)
@@ -65,13 +65,9 @@ public class CashManager
 	// (Public)
 	public void Commit()
 	{
-		using (Dictionary<Currency, int>.KeyCollection.Enumerator enumerator = this.m_Values.Keys.GetEnumerator())
+		foreach (Currency key in this.m_Values.Keys)
 		{
-			while (enumerator.MoveNext())
-			{
-				Currency key = enumerator.Current;
-				Options.GetInstance().SetInt(key.GetKey(), this.m_Values[key]);
-			}
+			Options.GetInstance().SetInt(key.GetKey(), this.m_Values[key]);
 		}
 	}
 
@@ -88,7 +84,7 @@ public class CashManager
 	public void Clear()
 	{
 		Currency[] array = Enum.GetValues(typeof(Currency)) as Currency[];
-		array.ToList<Currency>().ForEach(delegate(Currency c)
+		array.ToList().ForEach(delegate(Currency c)
 		{
 			this.SetValue(c, c.GetDefaultValue());
 			Options.GetInstance().Clear(c.GetKey());
@@ -104,11 +100,11 @@ public class CashManager
 
 	private void SetValue(Currency currency, int value)
 	{
-		int arg;
-		if (this.m_Values.TryGetValue(currency, out arg))
+		int oldValue;
+		if (this.m_Values.TryGetValue(currency, out oldValue))
 		{
 			this.m_Values[currency] = value;
-			this.OnValueChanged(currency, value, arg);
+			this.OnValueChanged(currency, value, oldValue);
 		}
 	}
 
@@ -170,7 +166,7 @@ public class CashManager
 
 	public void DoTransaction(IEnumerable<Quantity> quantity, bool subtract = false)
 	{
-		quantity.ToList<Quantity>().ForEach(delegate(Quantity q)
+		quantity.ToList().ForEach(delegate(Quantity q)
 		{
 			this.DoTransaction(q, subtract);
 		});
@@ -201,7 +197,7 @@ public class CashManager
 	{
 		Singleton<ActorManager>.GetInstance().Customers.ForEach(delegate(Customer c)
 		{
-			c.AddHappiness((float)amount * 0.01f);
+			c.AddHappiness(amount * 0.01f);
 		});
 	}
 }
