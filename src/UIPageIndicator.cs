@@ -66,7 +66,7 @@ public class UIPageIndicator : UIComponent
 
         for (int i = m_Items.Count; i < Count; i++)
         {
-            var item = GameObject.Instantiate(go) as GameObject;
+            var item = GameObject.Instantiate(go);
             item.transform.SetParent(go.transform.parent);
             item.name = string.Format("Item_{0}", 1);
             item.transform.localScale = Vector3.one;

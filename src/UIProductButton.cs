@@ -44,7 +44,7 @@ public class UIProductButton : MonoBehaviour
     {
         Icon_Success.SetVisible(complete);
         Icon_Footer.SetVisible(!complete);
-        Icon_Product.color = complete ? new Color(1.0f, 1.0f, 1.0f, 0.5f) : new Color(1.0f, 1.0f, 1.0f, 1.0f);
+        Icon_Product.color = complete ? new Color(1.0f, 1.0f, 1.0f, 0.5f) : Color.white;
 		Disabled = complete;
     }
 }

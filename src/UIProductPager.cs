@@ -82,7 +82,7 @@ public class UIProductPager : UIComponent
         m_Buttons = new List<UIProductButton>();
         for (int i = 0; i < count; i++)
         {
-            GameObject go = Instantiate(PagePrefab) as GameObject;
+            GameObject go = Instantiate(PagePrefab);
             UIProductButton btn = go.GetComponent<UIProductButton>();
             m_Buttons.Add(btn);
         }
@@ -93,7 +93,7 @@ public class UIProductPager : UIComponent
 
         for (int i = 0; i < 4; i++)
         {
-            GameObject go = Instantiate(m_CodeHunterPrefab) as GameObject;
+            GameObject go = Instantiate(m_CodeHunterPrefab);
             m_CodeHunterButton = go.GetComponent<UIProductButton>();
 
             m_Buttons.Add(m_CodeHunterButton);
@@ -131,7 +131,6 @@ public class UIProductPager : UIComponent
         for (int i = 0; i < count; i++)
         {
             int index = i;
-            var button = m_Buttons[index];
             m_Buttons[index].transform.SetParent(Scrollbar.Columns.transform, false);
             var ui = m_Buttons[index].GetComponent<Button>();
             ui.onClick.RemoveAllListeners();
